@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class ZObjectAnimator : MonoBehaviour 
+{
+	public ANIM_TYPE animType;
+
+	public float value;
+
+	public float time;
+
+	public LeanTweenType tweenType;
+
+	// Use this for initialization
+	void OnEnable () 
+	{
+		// Runs on every enable, so each enable starts a new tween. NONE starts nothing.
+		Vector2 v = transform.localScale;
+
+		switch (animType) 
+		{
+		case ANIM_TYPE.LOOP_ALPHA_INOUT:
+			LeanTween.alpha (gameObject, value, time).setEase (tweenType).setLoopPingPong (); 
+			break;
+		// Rotates to value degrees and back once, since the ping-pong loop count is 2.
+		case ANIM_TYPE.SHAKE_ONCE:
+			LeanTween.rotateZ (gameObject, value, time).setEase (LeanTweenType.easeInOutElastic).setLoopPingPong ().setLoopCount (2);
+			break;
+		}
+	}
+}
+public enum ANIM_TYPE
+{
+	SHAKE_ONCE,
+	LOOP_ALPHA_INOUT,
+	NONE
+}
