@@ -64,6 +64,7 @@ public enum MOVESTATES
 	STATIC,
 	MOVELEFTRIGHT,
 	MOVEUPDOWN,
+	NONE,
 };
 
 public enum FLYANIMTYPE

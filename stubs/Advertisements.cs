@@ -1,0 +1,26 @@
+// Ad-service stand-in for Unity Ads (UnityEngine.Advertisements): every placement is ready, Show
+// prints the placement and reports a finished view to the callback. No ad is shown.
+using System;
+
+namespace UnityEngine.Advertisements
+{
+	public enum ShowResult { Failed, Skipped, Finished }
+
+	public class ShowOptions
+	{
+		public Action<ShowResult> resultCallback { get; set; }
+	}
+
+	public static class Advertisement
+	{
+		public static bool IsReady(string placementId) => true;
+
+		public static void Show(string placementId) => Show(placementId, null);
+
+		public static void Show(string placementId, ShowOptions options)
+		{
+			Console.WriteLine("[Ads] show " + placementId);
+			options?.resultCallback?.Invoke(ShowResult.Finished);
+		}
+	}
+}
