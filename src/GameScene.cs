@@ -735,7 +735,7 @@ public class GameScene : MonoBehaviour
 			}
 		}
 
-		if(m_eState == GAME_STATE.IDLE)
+		if(m_eState == GAME_STATE.START)
 		{
 			return;
 		}
