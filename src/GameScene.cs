@@ -2176,10 +2176,10 @@ public class GameScene : MonoBehaviour
 		string _IfScoreOrTries = "TRIES";
 
 		if (_ToAdd) {
-			// Tries are capped at 999. The prefix increment also updates the local value, so the
-			// text below shows the new count.
+			// Tries are capped at 999. The local value takes the capped count, so the text below
+			// shows the new count.
 			PlayerPrefs.SetInt (CurrentTriesPlayerPref,
-				Mathf.Clamp (_SavedTriesCount += 1, 0, 999));	
+				_SavedTriesCount = Mathf.Clamp (_SavedTriesCount + 1, 0, 999));	
 		}
 
 		// m_currentScore is 1-based. Levels beyond the star table have no targets to show, so only
