@@ -54,8 +54,8 @@ namespace UnityEngine
 		public bool isTrigger;
 	}
 
-	public sealed class CircleCollider2D : Collider2D { public float radius = 0.5f; }
-	public sealed class BoxCollider2D : Collider2D { public Vector2 size = Vector2.one; }
+	public sealed class CircleCollider2D : Collider2D { }
+	public sealed class BoxCollider2D : Collider2D { }
 
 	public struct ContactPoint2D
 	{
@@ -99,11 +99,10 @@ namespace UnityEngine
 	public sealed class ParticleSystem : Component
 	{
 		public Color startColor = Color.white;
-		public bool isPlaying { get; private set; }
 		float m_Rate = 10f;
 
-		public void Play() => isPlaying = true;
-		public void Stop() => isPlaying = false;
+		public void Play() { }
+		public void Stop() { }
 		public void Clear() { }
 		public EmissionModule emission => new EmissionModule(this);
 
@@ -136,15 +135,13 @@ namespace UnityEngine
 		public AudioClip clip;
 		public bool loop;
 		public float volume = 1f;
-		public bool isPlaying { get; private set; }
 
 		public void Play()
 		{
-			isPlaying = true;
 			Console.WriteLine("[sound] " + (clip != null ? clip.name : "(none)") + (loop ? " (loop)" : ""));
 		}
 
-		public void Stop() => isPlaying = false;
+		public void Stop() { }
 	}
 
 	public sealed class Animator : Behaviour { }

@@ -64,7 +64,6 @@ namespace UnityEngine
 		Transform m_Transform;
 
 		public string tag = "Untagged";
-		public int layer;
 
 		public GameObject() : this("New Game Object") { }
 
@@ -106,8 +105,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public Component GetComponent(Type type) => m_Components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.m_Destroyed);
-
 		public T GetComponentInParent<T>() where T : class
 		{
 			for (Transform t = m_Transform; t != null; t = t.m_Parent) {
@@ -135,7 +132,6 @@ namespace UnityEngine
 		public GameObject gameObject => m_GameObject;
 		public Transform transform => m_GameObject.transform;
 		public override string name { get { return m_GameObject.name; } set { m_GameObject.name = value; } }
-		public string tag { get { return m_GameObject.tag; } set { m_GameObject.tag = value; } }
 		public T GetComponent<T>() where T : class => m_GameObject.GetComponent<T>();
 		public T GetComponentInParent<T>() where T : class => m_GameObject.GetComponentInParent<T>();
 	}
@@ -205,7 +201,7 @@ namespace UnityEngine
 		Quaternion m_LocalRotation = Quaternion.identity;
 		Vector3 m_LocalScale = Vector3.one;
 
-		public Transform parent { get { return m_Parent; } set { SetParent(value); } }
+		public Transform parent => m_Parent;
 		public Transform root => m_Parent == null ? this : m_Parent.root;
 		public int childCount => m_Children.Count;
 		public Transform GetChild(int index) => m_Children[index];

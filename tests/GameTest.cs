@@ -72,6 +72,7 @@ public abstract class GameTest : IDisposable
 	public void Dispose()
 	{
 		Console.SetOut(m_Console);
+		if (Directory.Exists(m_DataPath)) Directory.Delete(m_DataPath, true);
 		Assert.Empty(Engine.Exceptions);
 	}
 }
