@@ -75,6 +75,20 @@ public class BallRulesTests : GameTest
 	}
 
 	[Fact]
+	public void VideoOffer_PaysItsCoinsWhenTheVideoFinishes()
+	{
+		var done = new Dictionary<string, int> { { "Level", 3 }, { "rewardRateUs", 1 }, { "rewardLikeUs", 1 }, { "rewardFollowUs", 1 }, { "rewardMoreGames", 1 } };
+		Start("ball", 3f, done);
+		Play();
+		Run("wait 20");
+		Shoot();
+		Assert.Equal("WATCH VIDEO", Text("RewardDisplay"));
+		Assert.Contains("[Ads] show rewardedVideo", Run("click RewardButton"));
+		Run("wait 1");
+		Assert.Equal("25/50", Text("Coins"));
+	}
+
+	[Fact]
 	public void Reward_WhenOffline_ShowsTheNoInternetPanel_AndPaysNothing()
 	{
 		Start("ball", 3f, Prefs("Level", 3));
