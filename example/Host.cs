@@ -25,7 +25,7 @@ public static class Host
 	public static void Execute(string line)
 	{
 		string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-		if (w.Length == 0 || w[0].StartsWith("#")) return;
+		if (w.Length == 0) return;
 		switch (w[0]) {
 		case "wait":
 			Engine.Run(Number(w[1]));

@@ -8,8 +8,6 @@ using Xunit;
 /// <summary>One test a job of the splash and the ball game, driven as a user would.</summary>
 public class BallGameTests : GameTest
 {
-	static Dictionary<string, int> Prefs(params (string key, int value)[] values) => values.ToDictionary(v => v.key, v => v.value);
-
 	static bool Lit(string image) => Find(image).GetComponent<Image>().color.a >= 1f;
 
 	[Fact]

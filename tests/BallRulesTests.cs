@@ -5,8 +5,6 @@ using Xunit;
 /// <summary>The rules, branches and error paths that the ball game's jobs rest on.</summary>
 public class BallRulesTests : GameTest
 {
-	static Dictionary<string, int> Prefs(string key, int value) => new Dictionary<string, int> { { key, value } };
-
 	[Theory]
 	[InlineData(20, "1 / 5")]
 	[InlineData(21, "2 / 5")]
@@ -14,7 +12,7 @@ public class BallRulesTests : GameTest
 	[InlineData(150, "5 / 5")]
 	public void LevelSelect_OpensOnThePageOfTheLevel_TwentyAPage_AtMostPageFive(int level, string page)
 	{
-		Start("ball", 3f, Prefs("Level", level));
+		Start("ball", 3f, Prefs(("Level", level)));
 		Run("click LevelsButton", "wait 3");
 		Assert.Equal(page, Text("PageNumber"));
 	}
@@ -38,11 +36,11 @@ public class BallRulesTests : GameTest
 	[Fact]
 	public void Prices_StepUpWithEachPurchase_AndAPurchaseNeedsTheCoins()
 	{
-		Start("ball", 3f, Prefs("Hit", 49));
+		Start("ball", 3f, Prefs(("Hit", 49)));
 		Run("click ShopButton", "wait 3", "click Bird1", "wait 4");
 		Assert.Equal(0, PlayerPrefs.GetInt("birdbought1"));
 		Assert.Equal("49/50", Text("Coins"));
-		Start("ball", 3f, Prefs("Hit", 200));
+		Start("ball", 3f, Prefs(("Hit", 200)));
 		Run("click ShopButton", "wait 3", "click Bird1", "wait 4", "click Bird2", "wait 4");
 		Assert.Equal(1, PlayerPrefs.GetInt("birdbought2"));
 		Assert.Equal("50/150", Text("Coins"));
@@ -62,7 +60,7 @@ public class BallRulesTests : GameTest
 	[Fact]
 	public void RewardOffers_ComeInTheirOrder_AndShowingOneRestartsTheOthers()
 	{
-		Start("ball", 3f, Prefs("Level", 3));
+		Start("ball", 3f, Prefs(("Level", 3)));
 		Play();
 		Run("wait 40");
 		Shoot();
@@ -77,8 +75,7 @@ public class BallRulesTests : GameTest
 	[Fact]
 	public void VideoOffer_PaysItsCoinsWhenTheVideoFinishes()
 	{
-		var done = new Dictionary<string, int> { { "Level", 3 }, { "rewardRateUs", 1 }, { "rewardLikeUs", 1 }, { "rewardFollowUs", 1 }, { "rewardMoreGames", 1 } };
-		Start("ball", 3f, done);
+		Start("ball", 3f, Prefs(("Level", 3), ("rewardRateUs", 1), ("rewardLikeUs", 1), ("rewardFollowUs", 1), ("rewardMoreGames", 1)));
 		Play();
 		Run("wait 20");
 		Shoot();
@@ -91,7 +88,7 @@ public class BallRulesTests : GameTest
 	[Fact]
 	public void Reward_WhenOffline_ShowsTheNoInternetPanel_AndPaysNothing()
 	{
-		Start("ball", 3f, Prefs("Level", 3));
+		Start("ball", 3f, Prefs(("Level", 3)));
 		Application.internetReachability = NetworkReachability.NotReachable;
 		Play();
 		Run("wait 10");
@@ -113,7 +110,7 @@ public class BallRulesTests : GameTest
 	[Fact]
 	public void Tries_AreCappedAt999()
 	{
-		Start("ball", 3f, Prefs("Level_0_Attempts_0", 999));
+		Start("ball", 3f, Prefs(("Level_0_Attempts_0", 999)));
 		Play();
 		Run("down 100 300", "up 100 300");
 		Assert.Equal("999/3", Text("Tries"));
@@ -122,7 +119,7 @@ public class BallRulesTests : GameTest
 	[Fact]
 	public void PaidPurchases_RemoveAdsForGood_AndAddTheCoinPack()
 	{
-		Start("ball", 3f, Prefs("Level", 4));
+		Start("ball", 3f, Prefs(("Level", 4)));
 		BillingService.Paid = true;
 		Assert.Contains("Banner hidden", Run("click RemoveAds"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Removeads"));
@@ -155,7 +152,7 @@ public class BallRulesTests : GameTest
 	[InlineData(1, "BallTop", "Wall(Clone)")]
 	public void Shot_IsEndedByHarmfulDieMissAndCheckerContacts(int level, string a, string b)
 	{
-		Start("ball", 3f, Prefs("Level", level));
+		Start("ball", 3f, Prefs(("Level", level)));
 		Play();
 		Shoot();
 		Run("hit " + a + " " + b);
@@ -165,12 +162,12 @@ public class BallRulesTests : GameTest
 	[Fact]
 	public void Teleporter_MovesTheBall_AndMovingObstaclesOscillate()
 	{
-		Start("ball", 3f, Prefs("Level", 3));
+		Start("ball", 3f, Prefs(("Level", 3)));
 		Play();
 		Shoot();
 		Run("hit Ball Teleporter(Clone)");
 		Assert.Equal(new Vector3(25, 20, 50), Find("Ball").transform.position);
-		Start("ball", 3f, Prefs("Level", 2));
+		Start("ball", 3f, Prefs(("Level", 2)));
 		float x = Find("Mover(Clone)").transform.position.x;
 		Run("wait 0.5");
 		Assert.InRange(Find("Mover(Clone)").transform.position.x, 8f, 12f);
@@ -180,7 +177,7 @@ public class BallRulesTests : GameTest
 	[Fact]
 	public void Landing_OnAPlatformNumberedAboveTheLevel_SlowsTheBall()
 	{
-		Start("ball", 3f, Prefs("Level", 3));
+		Start("ball", 3f, Prefs(("Level", 3)));
 		Play();
 		Shoot();
 		Vector2 before = Find("Ball").GetComponent<Rigidbody2D>().velocity;

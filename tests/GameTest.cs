@@ -40,6 +40,8 @@ public abstract class GameTest : IDisposable
 		return m_Output.ToString().Substring(from);
 	}
 
+	protected static Dictionary<string, int> Prefs(params (string key, int value)[] values) => values.ToDictionary(v => v.key, v => v.value);
+
 	protected static string Cards(params string[] stars) => "[" + string.Join(",", stars.Select(s => s == null
 		? "{\"Accessible\":false,\"StarsDictionary\":{}}"
 		: "{\"Accessible\":true,\"StarsDictionary\":{" + string.Join(",", s.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(k => "\"" + k + "\":1")) + "}}")) + "]";

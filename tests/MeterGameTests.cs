@@ -43,7 +43,7 @@ public class MeterGameTests : GameTest
 	[Fact]
 	public void RewardedVideo_PassesTheLevel_AndEvery25LevelsAsksForARating()
 	{
-		Start("meter", 3f, new System.Collections.Generic.Dictionary<string, int> { { "Level", 24 } });
+		Start("meter", 3f, Prefs(("Level", 24)));
 		string printed = Run("release btn_play", "wait 0.1", "release btn_showad");
 		Assert.Equal(25, PlayerPrefs.GetInt("Level"));
 		Assert.Contains("[Dialog] Rate Us", printed);
@@ -68,7 +68,7 @@ public class MeterGameTests : GameTest
 	public void LevelsCsv_EveryRowIsALevel_FieldsSplitOnCommasAndLineEnds()
 	{
 		Assert.Equal(new[] { "a", "b", "c", "d" }, CSVReader.SplitCsvLine("a,b\r\nc,d\n"));
-		Start("meter", 3f, new System.Collections.Generic.Dictionary<string, int> { { "Level", 29 } });
+		Start("meter", 3f, Prefs(("Level", 29)));
 		Run("release btn_play", "wait 0.1");
 		Assert.Equal("Level 30", Text("Level"));
 		Assert.Equal("74-76", Text("Target"));
