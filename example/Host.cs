@@ -67,6 +67,9 @@ public static class Host
 		case "focus":
 			Engine.Focus(bool.Parse(w[1]));
 			break;
+		case "online":
+			Application.internetReachability = bool.Parse(w[1]) ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
+			break;
 		default:
 			Console.WriteLine("(unknown command " + w[0] + ")");
 			return;

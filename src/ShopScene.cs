@@ -326,6 +326,7 @@ public class ShopScene : ZGameScene {
 	{
 		if (button.name == "btn_play")
 		{
+			ZGameMgr.instance.ShowScene("HomeScene");
 		}
 	}
 

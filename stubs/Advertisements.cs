@@ -1,5 +1,6 @@
-// Ad-service stand-in for Unity Ads (UnityEngine.Advertisements): every placement is ready, Show
-// prints the placement and reports a finished view to the callback. No ad is shown.
+// Ad-service stand-in for Unity Ads (UnityEngine.Advertisements): every placement is ready while the
+// device is online, Show prints the placement and reports a finished view to the callback.
+// No ad is shown.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -13,7 +14,7 @@ namespace UnityEngine.Advertisements
 
 	public static class Advertisement
 	{
-		public static bool IsReady(string placementId) => true;
+		public static bool IsReady(string placementId) => Application.internetReachability != NetworkReachability.NotReachable;
 
 		public static void Show(string placementId) => Show(placementId, null);
 

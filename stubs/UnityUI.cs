@@ -48,10 +48,12 @@ namespace UnityEngine.UI
 	{
 		public Events.UnityEvent onClick { get; } = new Events.UnityEvent();
 
-		/// <summary>As a tap: ignored unless the button is active, enabled and interactable.</summary>
+		/// <summary>As a tap: ignored unless the button is active, enabled and interactable, and the
+		/// Graphic on its object (if any) is a raycast target.</summary>
 		public bool Click()
 		{
-			if (!gameObject.activeInHierarchy || !enabled || !interactable) return false;
+			Graphic graphic = GetComponent<Graphic>();
+			if (!gameObject.activeInHierarchy || !enabled || !interactable || (graphic != null && !graphic.raycastTarget)) return false;
 			onClick.Invoke();
 			return true;
 		}

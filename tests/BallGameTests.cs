@@ -142,7 +142,10 @@ public class BallGameTests : GameTest
 		Assert.True(Shown("Lock3") && !Shown("Lock1"));
 		Run("click PageNext");
 		Assert.Equal("2 / 5", Text("PageNumber"));
-		Run("click PagePrev", "click Level2", "wait 2");
+		Run("click PagePrev", "click Level3", "wait 2");
+		Assert.True(Shown("LevelSelect"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Level"));
+		Run("click Level2", "wait 2");
 		Assert.Equal("2", Text("Score"));
 		Assert.False(Shown("LevelSelect"));
 		Run("click LevelsButton", "wait 3", "click CloseLevels", "wait 2");

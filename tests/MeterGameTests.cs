@@ -19,6 +19,8 @@ public class MeterGameTests : GameTest
 		Assert.True(Shown("ResultsScene"));
 		Run("release btn_play", "release btn_shop");
 		Assert.True(Shown("ShopScene") && !Shown("HomeScene"));
+		Run("release btn_play");
+		Assert.True(Shown("HomeScene") && !Shown("ShopScene"));
 	}
 
 	[Fact]
