@@ -203,7 +203,6 @@ namespace UnityEngine
 
 		public Transform parent => m_Parent;
 		public Transform root => m_Parent == null ? this : m_Parent.root;
-		public int childCount => m_Children.Count;
 		public Transform GetChild(int index) => m_Children[index];
 
 		public void SetParent(Transform p) => SetParent(p, true);

@@ -89,7 +89,7 @@ public class BallRulesTests : GameTest
 	public void Reward_WhenOffline_ShowsTheNoInternetPanel_AndPaysNothing()
 	{
 		Start("ball", 3f, Prefs(("Level", 3)));
-		Application.internetReachability = NetworkReachability.NotReachable;
+		Run("online false");
 		Play();
 		Run("wait 10");
 		Shoot();
