@@ -145,18 +145,19 @@ public class AEGameScene : ZGameScene
             }
         }
 
-        // last row
-        m_listLevelData.Add(levelData);
+        // last row, unless it was complete and so already added
+        if (!m_listLevelData.Contains(levelData))
+            m_listLevelData.Add(levelData);
     }
 
     /// <summary>
-    /// Resets the meter and texts for m_currentLevel; m_currentLevel must be below the number of
-    /// loaded levels or the index throws.
+    /// Resets the meter and texts for m_currentLevel; past the last loaded level, the last level's
+    /// data is used again.
     /// </summary>
     void SetupLevel()
     {
         // get data
-        AELevelData data = m_listLevelData[m_currentLevel];
+        AELevelData data = m_listLevelData[Mathf.Min(m_currentLevel, m_listLevelData.Count - 1)];
         // assign data
         m_currentMax = data.max;
         m_currentTarget = data.target;

@@ -539,7 +539,7 @@ public class GameScene : MonoBehaviour
 		m_textHit.text = m_currentHits + "/" + GetCurrentShopPrice() + m_stringSuffix;
 		m_currentBird = PlayerPrefs.GetInt ("currentBird");
 		m_currentMode = PlayerPrefs.GetInt ("Mode");
-		m_currentAttempts = PlayerPrefs.GetInt ("Attempts");
+		m_currentAttempts = PlayerPrefs.GetInt ("attempts");
 		m_currentIncentifiedAdsTime = 60.0f;
 		m_currentDirectionTime = 0.1f;
 		m_textModes.text = ZGameMgr.instance.m_listLeaderboard [m_currentMode].name + " MODE";
@@ -1092,7 +1092,7 @@ public class GameScene : MonoBehaviour
 
 			// Unlocks the next card (index m_currentScore-1 after the advance). The last level has
 			// no following card, so nothing is unlocked then.
-			if (m_currentScore < m_listPlatformLevelData.Count) {
+			if (m_currentScore <= m_listPlatformLevelData.Count) {
 				m_LevelCards [m_currentScore - 1].Accessible = true;
 			}
 

@@ -32,8 +32,8 @@ public class TutorialHandAnimator : MonoBehaviour {
     public void AnimateUpperRight(Vector3 position)
     {
         LeanTween.cancel(gameObject);
-        transform.localPosition = m_NormalPos;
         gameObject.transform.position = currentPosition;
+        transform.localPosition = m_NormalPos;
         LeanTween.move(gameObject ,  m_NormalPos + new Vector3(3f , 8f , 0f), 0.6f).setOnComplete(AnimateRelease);
         GetComponent<SpriteRenderer>().sprite = m_spriteDown;
     }

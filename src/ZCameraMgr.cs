@@ -44,9 +44,11 @@ public class ZCameraMgr : MonoBehaviour {
 	}
 	public void DoShake()
 	{
-		// The pose at call time is what gets restored, so calling mid-shake saves a shaken pose.
-		OriginalPos = transform.position;
-		OriginalRot = transform.rotation;
+		// The pose at call time is what gets restored; mid-shake, the saved rest pose is kept.
+		if (!Shaking) {
+			OriginalPos = transform.position;
+			OriginalRot = transform.rotation;
+		}
 		
 		ShakeIntensity = .1f;
 		ShakeDecay = 0.01f;

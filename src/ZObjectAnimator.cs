@@ -27,6 +27,13 @@ public class ZObjectAnimator : MonoBehaviour
 			break;
 		}
 	}
+
+	// The looping alpha never ends by itself, so it stops here and the next enable starts it anew.
+	void OnDisable () 
+	{
+		if (animType == ANIM_TYPE.LOOP_ALPHA_INOUT)
+			LeanTween.cancel (gameObject);
+	}
 }
 public enum ANIM_TYPE
 {

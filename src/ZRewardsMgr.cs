@@ -292,6 +292,11 @@ public class ZRewardsMgr : MonoBehaviour
 		else if (m_currentChangeModeTime <= 0) 
 		{
 			m_currentChangeModeTime = m_rewardChangeMode.timeReccuring;
+			
+			m_currentRewardType = REWARD_TYPES.CHANGEMODE;
+			
+			ShowButton(m_rewardChangeMode);
+			AnimateButton();
 		}
 	}
 
@@ -319,7 +324,7 @@ public class ZRewardsMgr : MonoBehaviour
 			
 			m_currentRewardType = REWARD_TYPES.RATEUS;
 		}
-		else if (m_currentLikeUsTime <= 0 && PlayerPrefs.GetInt("rewardLikeUs") < ZGameMgr.instance.UPDATE_NUMBER) 
+		else if (m_currentLikeUsTime <= 0 && PlayerPrefs.GetInt("rewardLikeUs") <= 0) 
 		{
 			m_currentRateUsTime = m_rewardRateUs.timeReccuring;
 			m_currentLikeUsTime = m_rewardLikeUs.timeReccuring + 120;
@@ -333,7 +338,7 @@ public class ZRewardsMgr : MonoBehaviour
 			
 			m_currentRewardType = REWARD_TYPES.LIKEUS;
 		}
-		else if (m_currentMoreGamesTime <= 0 && PlayerPrefs.GetInt("rewardMoreGames") < ZGameMgr.instance.UPDATE_NUMBER) 
+		else if (m_currentMoreGamesTime <= 0 && PlayerPrefs.GetInt("rewardMoreGames") <= 0) 
 		{
 			m_currentRateUsTime = m_rewardRateUs.timeReccuring;
 			m_currentLikeUsTime = m_rewardLikeUs.timeReccuring;
@@ -347,7 +352,7 @@ public class ZRewardsMgr : MonoBehaviour
 			
 			m_currentRewardType = REWARD_TYPES.MOREGAMES;
 		}
-		else if (m_currentFollowUsTime <= 0 && PlayerPrefs.GetInt("rewardFollowUs") < ZGameMgr.instance.UPDATE_NUMBER) 
+		else if (m_currentFollowUsTime <= 0 && PlayerPrefs.GetInt("rewardFollowUs") <= 0) 
 		{
 			m_currentRateUsTime = m_rewardRateUs.timeReccuring;
 			m_currentLikeUsTime = m_rewardLikeUs.timeReccuring;
@@ -363,12 +368,12 @@ public class ZRewardsMgr : MonoBehaviour
 		}
 		else if (m_currentIncentifiedAdsTime <= 0) 
 		{
-			m_currentIncentifiedAdsTime = m_rewardWatchVideo.timeReccuring;
+			m_currentIncentifiedAdsTime = m_rewardWatchVideo.timeReccuring + 120;
 			
 			m_currentRateUsTime = m_rewardRateUs.timeReccuring;
 			m_currentLikeUsTime = m_rewardLikeUs.timeReccuring;
 			m_currentMoreGamesTime = m_rewardMoreGames.timeReccuring;
-			m_currentFollowUsTime = m_rewardFollowUs.timeReccuring + 120;
+			m_currentFollowUsTime = m_rewardFollowUs.timeReccuring;
 			m_currentShareTime = m_rewardShare.timeReccuring;
 			m_currentLeaderboardTime = m_rewardLeaderboard.timeReccuring;
 			

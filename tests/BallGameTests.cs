@@ -91,12 +91,18 @@ public class BallGameTests : GameTest
 		Start("ball");
 		Play();
 		Shoot();
+		Transform camera = Find("Main Camera").transform;
+		Vector3 rest = camera.position;
+		Quaternion restRotation = camera.rotation;
 		Run("hit Ball Floor");
 		Assert.Contains(GameScene.instance.m_ledAnnouncements.Last(), new[] { "Miss!", "Woops!", "Oh no!", "No!", "Argh!", "Nooo!", "Ow!" });
 		Assert.True(ZCameraMgr.instance.Shaking);
+		ZCameraMgr.instance.DoShake();
 		Assert.True(Shown("BallBurn") && !Shown("Ball"));
 		Run("wait 1.5");
 		Assert.Equal(new Vector3(5, 10, 50), Find("Ball").transform.position);
+		Assert.Equal(rest, camera.position);
+		Assert.Equal(restRotation, camera.rotation);
 	}
 
 	[Fact]
@@ -116,6 +122,9 @@ public class BallGameTests : GameTest
 		Assert.True(GameScene.instance.m_LevelCards[1].Accessible);
 		Assert.Contains("\"Level\":1,\"Bounces\":1,\"Tries\":1", PlayerPrefs.GetString("LevelCards"));
 		Assert.Equal(new Vector3(16, 40, 50), Find("Harmful(Clone)").transform.position);
+		Shoot();
+		Run("hit Ball Can", "wait 6");
+		Assert.True(GameScene.instance.m_LevelCards[2].Accessible);
 	}
 
 	[Fact]
@@ -320,7 +329,12 @@ public class BallGameTests : GameTest
 		Assert.NotEqual(1f, Find("Crowd").transform.localScale.y);
 		Assert.NotEqual(1f, Find("Mascot").transform.localScale.y);
 		Assert.NotEqual(0f, Find("Title").transform.eulerAngles.z);
-		Assert.NotEqual(1f, Find("Glow").GetComponent<SpriteRenderer>().color.a);
+		SpriteRenderer glow = Find("Glow").GetComponent<SpriteRenderer>();
+		Assert.NotEqual(1f, glow.color.a);
+		glow.gameObject.SetActive(false);
+		float alpha = glow.color.a;
+		Run("wait 0.3");
+		Assert.Equal(alpha, glow.color.a);
 		Assert.Null(Find("Clouds").transform.GetChild(0).GetComponent<ZBackgroundScroller>());
 		Assert.Equal("Front", Find("Spotlight").GetComponent<SpriteRenderer>().sortingLayerName);
 		Assert.Equal(6 * 320 / 235, Find("EventSystem").GetComponent<UnityEngine.EventSystems.EventSystem>().pixelDragThreshold);

@@ -86,6 +86,19 @@ public class BallRulesTests : GameTest
 	}
 
 	[Fact]
+	public void ChangeModeOffer_ComesWhenOnlyItsTimerRanOut_AndChangesTheMode()
+	{
+		Start("ball", 3f, Prefs(("Level", 3), ("rewardRateUs", 1), ("rewardLikeUs", 1), ("rewardFollowUs", 1), ("rewardMoreGames", 1)));
+		Play();
+		Run("wait 20");
+		Shoot();
+		Run("wait 30");
+		Shoot();
+		Run("wait 2", "click RewardButton");
+		Assert.Equal("QUICK MODE", Text("Mode"));
+	}
+
+	[Fact]
 	public void Reward_WhenOffline_ShowsTheNoInternetPanel_AndPaysNothing()
 	{
 		Start("ball", 3f, Prefs(("Level", 3)));

@@ -75,5 +75,10 @@ public class MeterGameTests : GameTest
 		Assert.Equal("Level 30", Text("Level"));
 		Assert.Equal("74-76", Text("Target"));
 		Assert.Equal("Max 200", Text("Max"));
+		Run("press btn_game");
+		AEGameScene.instance.m_objectDefault.transform.localScale = new Vector3(0.75f, 0.5f, 1);
+		Run("release btn_game", "wait 4");
+		Assert.Equal("Level 31", Text("Level"));
+		Assert.Equal("74-76", Text("Target"));
 	}
 }
