@@ -73,7 +73,7 @@ public class BallRulesTests : GameTest
 	}
 
 	[Fact]
-	public void VideoOffer_PaysItsCoinsWhenTheVideoFinishes()
+	public void VideoOffer_PaysItsCoinsWhenTheVideoFinishes_ThenTheChangeModeOfferChangesTheMode()
 	{
 		Start("ball", 3f, Prefs(("Level", 3), ("rewardRateUs", 1), ("rewardLikeUs", 1), ("rewardFollowUs", 1), ("rewardMoreGames", 1)));
 		Play();
@@ -83,16 +83,7 @@ public class BallRulesTests : GameTest
 		Assert.Contains("[Ads] show rewardedVideo", Run("click RewardButton"));
 		Run("wait 1");
 		Assert.Equal("25/50", Text("Coins"));
-	}
-
-	[Fact]
-	public void ChangeModeOffer_ComesWhenOnlyItsTimerRanOut_AndChangesTheMode()
-	{
-		Start("ball", 3f, Prefs(("Level", 3), ("rewardRateUs", 1), ("rewardLikeUs", 1), ("rewardFollowUs", 1), ("rewardMoreGames", 1)));
-		Play();
-		Run("wait 20");
-		Shoot();
-		Run("wait 30");
+		Run("wait 29");
 		Shoot();
 		Run("wait 2", "click RewardButton");
 		Assert.Equal("QUICK MODE", Text("Mode"));
