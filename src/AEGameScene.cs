@@ -393,14 +393,14 @@ public class AEGameScene : ZGameScene
         m_textScore.text = string.Empty + Mathf.FloorToInt((m_objectDefault.transform.localScale.x / 2.0f)*m_currentMax);
 
         // Floor of the fraction of max reached; e.g. scale 1.0 with max 100 gives 50.
-        int scale = Mathf.FloorToInt((m_objectDefault.transform.localScale.x / 2.0f) * m_currentMax);
+        int score = Mathf.FloorToInt((m_objectDefault.transform.localScale.x / 2.0f) * m_currentMax);
         // success
-        if (scale == m_currentTarget)
+        if (score == m_currentTarget)
         {
             Success();
         }
         // range
-        else if (scale >= (m_currentTarget - m_currentRange) && scale <= (m_currentTarget + m_currentRange))
+        else if (score >= (m_currentTarget - m_currentRange) && score <= (m_currentTarget + m_currentRange))
         {
             Success();
         }

@@ -401,8 +401,8 @@ public class GameScene : MonoBehaviour
 		for (int i = 1; i < _LevelBouncesCheck.Length; i++) {
 			List<int> _ParsedCountsFromString =
 				_LevelBouncesCheck[i].Split (new char[]{ ',' }).OfType<string>().Select (
-					_int =>
-						Convert.ToInt32 (Convert.ToString (_int))).ToList();
+					_cell =>
+						Convert.ToInt32 (Convert.ToString (_cell))).ToList();
 			
 			_ParsedCountsFromString.RemoveAt (0);
 			m_ListLevelStarsCheck.Add(new LevelStarsCheck (_ParsedCountsFromString[0], _ParsedCountsFromString[1]));
@@ -575,7 +575,7 @@ public class GameScene : MonoBehaviour
 
 	public void PlayDown ()
 	{
-		if (isBallisNormalized || NewBallAvaliable) {
+		if (isBallOutOfPlay || NewBallAvaliable) {
 			return;
 		}
 
@@ -601,7 +601,7 @@ public class GameScene : MonoBehaviour
 
 	public void PlayUp ()
 	{
-		if (isBallisNormalized || !mouseDown || NewBallAvaliable) {
+		if (isBallOutOfPlay || !mouseDown || NewBallAvaliable) {
 			return;
 		}
 
@@ -638,8 +638,8 @@ public class GameScene : MonoBehaviour
 
 			this.m_objectBottle.GetComponent<WaterBottle>().Flip();
 			
-			Vector2 tempValue = (Vector2)(final - initial).normalized;
-			this.m_objectBottle.GetComponent<Rigidbody2D>().AddForce(tempValue * Vector3.Distance(m_initialPosition, Input.mousePosition) * 60);
+			Vector2 direction = (Vector2)(final - initial).normalized;
+			this.m_objectBottle.GetComponent<Rigidbody2D>().AddForce(direction * Vector3.Distance(m_initialPosition, Input.mousePosition) * 60);
 
 			ZSingleton<ZAudioMgr>.Instance.PlaySFX(m_audioThrow);
 		}
@@ -670,10 +670,10 @@ public class GameScene : MonoBehaviour
 
 			ZSingleton<ZAudioMgr>.Instance.PlaySFX (m_audioButton);
 			m_LevelTutorialGFX.SetActive (true);
-			float _Seed = 0.125f;
+			float _SetScale = 0.125f;
 			LeanTween.scale (m_LevelTutorialGFX,
 				m_LevelTutorialGFX.transform.localScale +
-				new Vector3 (_Seed, _Seed, _Seed), 0.2f)
+				new Vector3 (_SetScale, _SetScale, _SetScale), 0.2f)
 				.setLoopCount (2)
 				.setLoopPingPong ()
 				.setEase (LeanTweenType.easeInOutCubic);
@@ -868,17 +868,17 @@ public class GameScene : MonoBehaviour
 		// restored; every value is set back to 1.
 		for (int i = 0; i < JsonMapper.ToObject (_LoadedCards).Count; i++) {
 			JsonData _JsonLevelCard = JsonMapper.ToObject (_LoadedCards) [i];
-			Dictionary<string, int> _CoinsAchieved = new Dictionary<string, int> ();
-			List<string> _ListCoinsAchieved = new List<string> ();
+			Dictionary<string, int> _StarsAchieved = new Dictionary<string, int> ();
+			List<string> _ListStarsAchieved = new List<string> ();
 
 			if (_JsonLevelCard ["StarsDictionary"].Count > 0) {
-				_ListCoinsAchieved = new List<string> (_JsonLevelCard ["StarsDictionary"].Keys);
-				foreach (string _CoinObtained in _ListCoinsAchieved) {
-					_CoinsAchieved.Add (_CoinObtained, 1);
+				_ListStarsAchieved = new List<string> (_JsonLevelCard ["StarsDictionary"].Keys);
+				foreach (string _StarObtained in _ListStarsAchieved) {
+					_StarsAchieved.Add (_StarObtained, 1);
 				}
 			}
 			m_LevelCards [i] = new LevelCard (
-				Convert.ToBoolean (_JsonLevelCard ["Accessible"].ToString ()), _CoinsAchieved);
+				Convert.ToBoolean (_JsonLevelCard ["Accessible"].ToString ()), _StarsAchieved);
 		}
 	}
 
@@ -1022,7 +1022,7 @@ public class GameScene : MonoBehaviour
 		} else {
 
 			string _ResultBonus = string.Empty;
-			bool _FirstShot = false;
+			bool _PracticeShot = false;
 
 			int _SavedTriesCount = PlayerPrefs.GetInt (CurrentTriesPlayerPref, 0);
 
@@ -1031,7 +1031,7 @@ public class GameScene : MonoBehaviour
 			if(m_LevelCards[m_currentScore - 1].StarsDictionary.ContainsKey("Level"))
 			{
 				_ResultBonus += " Good practice shot! Here is a +2 bonus for you!";
-				_FirstShot = true;
+				_PracticeShot = true;
 			}
 
 			bool _IsOneTryMaster = false;
@@ -1052,7 +1052,7 @@ public class GameScene : MonoBehaviour
 
 			
 			m_CrowdFlash.gameObject.SetActive (true);
-			int _AppTypeIndex = 2;
+			int _ApplauseIndex = 2;
 
 			// The thresholds are checked from highest to lowest. Fewer tries gives a longer crowd
 			// flash and a different applause clip: under 5 tries uses clip 0, 5 to 24 uses clip 1,
@@ -1062,15 +1062,15 @@ public class GameScene : MonoBehaviour
 			} else if (_SavedTriesCount >= 25) {
 				m_CrowdFlash.InitiateFlash (10);
 			} else if (_SavedTriesCount >= 5) {
-				_AppTypeIndex = 1;
+				_ApplauseIndex = 1;
 				m_CrowdFlash.InitiateFlash (15);
 			} else {
-				_AppTypeIndex = 0;
+				_ApplauseIndex = 0;
 				m_objectParticle.SetActive (true);
 				m_CrowdFlash.InitiateFlash (30);
 			}
 
-			ZSingleton<ZAudioMgr>.Instance.PlaySFX (m_SndApplause [_AppTypeIndex]);
+			ZSingleton<ZAudioMgr>.Instance.PlaySFX (m_SndApplause [_ApplauseIndex]);
 
 			m_currentScore += score;
 			m_currentLevel = m_currentScore;
@@ -1104,7 +1104,7 @@ public class GameScene : MonoBehaviour
 				_TotalStarsAdded += 10;
 			}
 
-			if (_FirstShot) {
+			if (_PracticeShot) {
 				_TotalStarsAdded += 2;
 			}
 
@@ -1762,15 +1762,15 @@ public class GameScene : MonoBehaviour
 			// Past the last designed level, the ball starts 4.5 to 54.5 units toward the middle
 			// from the target, then is clamped to the play area. For example, a target at x=20
 			// with a roll of 10 gives 20-4.5-10 = 5.5.
-			bool _ifPingresL_Right = (_pringlesPos.x > 15.9f);
+			bool _isPringlesOnRight = (_pringlesPos.x > 15.9f);
 
 			currentBallPosition = m_objectPringles.transform.position;
 
-			Vector2 _ifExceeds = new Vector2(4.5f, 0.0f);
+			Vector2 _minOffset = new Vector2(4.5f, 0.0f);
 
 			//Make this randomized in order to make each level more challenging
-			currentBallPosition.x = currentBallPosition.x + ((_ifPingresL_Right) ? -_ifExceeds.x : _ifExceeds.x);
-			currentBallPosition.x = currentBallPosition.x + ((_ifPingresL_Right) ? -UnityEngine.Random.Range(0.0f, 50.0f) : UnityEngine.Random.Range(0.0f, 50.0f));
+			currentBallPosition.x = currentBallPosition.x + ((_isPringlesOnRight) ? -_minOffset.x : _minOffset.x);
+			currentBallPosition.x = currentBallPosition.x + ((_isPringlesOnRight) ? -UnityEngine.Random.Range(0.0f, 50.0f) : UnityEngine.Random.Range(0.0f, 50.0f));
 			currentBallPosition.y = UnityEngine.Random.Range(2.0f, 55.9f);
 
 			currentBallPosition.x = Mathf.Clamp (currentBallPosition.x, -2.2f, 33.8f);
@@ -2128,7 +2128,7 @@ public class GameScene : MonoBehaviour
 		m_LevelSelectScreen.gameObject.SetActive (false);
 	}
 
-	private bool isBallisNormalized {
+	private bool isBallOutOfPlay {
 		get {
 			return m_isScoreState || !m_BallRigidBody2D.gameObject.activeInHierarchy;
 		}
@@ -2244,19 +2244,19 @@ public class GameScene : MonoBehaviour
 		ZSingleton<ZPlatformCenterMgr>.Instance.AchievementWithCondition (Achievement.Levels75_3Stars,  _Levels3StarsUnlocked >= 75);
 		ZSingleton<ZPlatformCenterMgr>.Instance.AchievementWithCondition (Achievement.Levels100_3Stars, _Levels3StarsUnlocked >= 100);
 
-		int _LevelReached = 0;
+		int _BallsBought = 0;
 		// Only the first 16 bird slots are counted toward ball achievements. Slot 0 is always set
 		// as bought in Awake.
 		for(int i = 0; i < 16; i++) {
 			if (PlayerPrefs.GetInt ("birdbought" + i, 0) > 0) {
-				_LevelReached++;
+				_BallsBought++;
 			}
 		}
 
-		ZSingleton<ZPlatformCenterMgr>.Instance.AchievementWithCondition (Achievement.Bought4Balls, _LevelReached >= 4);
-		ZSingleton<ZPlatformCenterMgr>.Instance.AchievementWithCondition (Achievement.Bought8Balls, _LevelReached >= 8);
-		ZSingleton<ZPlatformCenterMgr>.Instance.AchievementWithCondition (Achievement.Bought12Balls, _LevelReached >= 12);
-		ZSingleton<ZPlatformCenterMgr>.Instance.AchievementWithCondition (Achievement.Bought16Balls, _LevelReached >= 16);
+		ZSingleton<ZPlatformCenterMgr>.Instance.AchievementWithCondition (Achievement.Bought4Balls, _BallsBought >= 4);
+		ZSingleton<ZPlatformCenterMgr>.Instance.AchievementWithCondition (Achievement.Bought8Balls, _BallsBought >= 8);
+		ZSingleton<ZPlatformCenterMgr>.Instance.AchievementWithCondition (Achievement.Bought12Balls, _BallsBought >= 12);
+		ZSingleton<ZPlatformCenterMgr>.Instance.AchievementWithCondition (Achievement.Bought16Balls, _BallsBought >= 16);
 
 		ZSingleton<ZPlatformCenterMgr>.Instance.AchievementWithCondition (Achievement.Bought4buckets, GetTotalUnlockedLevels >= 90);
 	}

@@ -116,19 +116,19 @@ public class LevelSelectController : MonoBehaviour
 		// 1, and 81 or higher to page 4.
 		if (_isIn) {
 			int _CurrentLevel = GameScene.instance.GetCurrentLevel;
-			int _RepetirionPageCount = 0;
-			int _RepetitionLevelRecorder = 20;
-			while (_RepetitionLevelRecorder < 100) {
-				if (_CurrentLevel > _RepetitionLevelRecorder) {
-					_RepetitionLevelRecorder += 20;
-					_RepetirionPageCount ++;
+			int _PageIndex = 0;
+			int _PageLastLevel = 20;
+			while (_PageLastLevel < 100) {
+				if (_CurrentLevel > _PageLastLevel) {
+					_PageLastLevel += 20;
+					_PageIndex ++;
 				} else {
 					break;
 				}
 			}
 
 			// The page is chosen before the panel appears, so the jump is never seen.
-			m_TabView.SetPage(_RepetirionPageCount, false);
+			m_TabView.SetPage(_PageIndex, false);
 
 		}
 

@@ -122,20 +122,20 @@ public class ResultsController : MonoBehaviour
         _CurrentCoins += (_IndexesToAnimate.Count * 10);
         if(_IndexesToAnimate.Count > 0)
         {
-            int _ISTAR = 0;
-            while(_ISTAR < _IndexesToAnimate.Count)
+            int _AnimatedCount = 0;
+            while(_AnimatedCount < _IndexesToAnimate.Count)
             {
                 yield return new WaitForSeconds(0.5f);
 
                 ZSingleton<ZAudioMgr>.Instance.PlaySFX(m_StarGetAudio);
-                int _GetIndex = _IndexesToAnimate[_ISTAR];
+                int _GetIndex = _IndexesToAnimate[_AnimatedCount];
 
                 m_StarsImg[_GetIndex].color = Color.white;
                 m_StarsParticle[_GetIndex].SetActive(true);
                 // Grows by 0.2 and shrinks back once, two 0.2 s ping-pong legs.
                 LeanTween.scale(m_StarsImg[_GetIndex].gameObject , m_StarsImg[_GetIndex].rectTransform.localScale + new Vector3(0.2f , 0.2f , 0.2f) , 0.2f).setLoopCount(2).setLoopPingPong().setEase(LeanTweenType.easeInOutCubic);
 
-                _ISTAR++;
+                _AnimatedCount++;
             }
         }
 

@@ -105,7 +105,7 @@ public class ShopScene : ZGameScene {
 	/// with a particle and a pulse, and only then allows buying and leaving again.
 	/// </summary>
 	IEnumerator NewBoughtItemSequence(int _GetIndex) {
-		float _TimeBeforeText = 0f;
+		float _ShakeTime = 0f;
 
 		m_CanBuy = false;
 
@@ -118,8 +118,8 @@ public class ShopScene : ZGameScene {
 
 		ZSingleton<ZAudioMgr> .Instance.PlaySFX(m_audioUnlocking);
 
-		_TimeBeforeText = 1f;
-		while(_TimeBeforeText > 0f){
+		_ShakeTime = 1f;
+		while(_ShakeTime > 0f){
 			yield return new WaitForEndOfFrame();
 
 			_GetCaseTransform.eulerAngles = new Vector3(
@@ -130,11 +130,11 @@ public class ShopScene : ZGameScene {
 
 			// Counts down by frame time, so each shake phase lasts about one second whatever the
 			// frame rate.
-			_TimeBeforeText = Mathf.MoveTowards(_TimeBeforeText, 0f, Time.deltaTime);
+			_ShakeTime = Mathf.MoveTowards(_ShakeTime, 0f, Time.deltaTime);
 		}
 
-		_TimeBeforeText = 1f;
-		while(_TimeBeforeText > 0f){
+		_ShakeTime = 1f;
+		while(_ShakeTime > 0f){
 			yield return new WaitForEndOfFrame();
 
 			_GetCaseTransform.eulerAngles = new Vector3(
@@ -143,7 +143,7 @@ public class ShopScene : ZGameScene {
 				Random.Range(-15, 15)
 				);
 
-			_TimeBeforeText = Mathf.MoveTowards(_TimeBeforeText, 0f, Time.deltaTime);
+			_ShakeTime = Mathf.MoveTowards(_ShakeTime, 0f, Time.deltaTime);
 		}
 
 		ZSingleton<ZAudioMgr> .Instance.StopSFX(m_audioUnlocking);

@@ -38,7 +38,7 @@ public class WaterBottle : MonoBehaviour {
     [SerializeField]
     private GameObject m_BallHolder;
 
-Vector2 m_T_LastVelocity;
+Vector2 m_TeleportVelocity;
 
     [SerializeField]
     private TrailRenderer m_TrailRenderer;
@@ -200,10 +200,10 @@ Vector2 m_T_LastVelocity;
 
         if(!m_bypassBounceAdd)
         {
-            float _BouncePercentage = 0.2f;
+            float _BounceDistance = 0.2f;
             // A bounce needs more than 0.2 units of movement on either axis last frame and squared
             // speed above 125, about 11.2 units/s.
-            if(m_DeltaPos.x > _BouncePercentage || m_DeltaPos.x  < -_BouncePercentage || m_DeltaPos.y > _BouncePercentage || m_DeltaPos.y < -_BouncePercentage)
+            if(m_DeltaPos.x > _BounceDistance || m_DeltaPos.x  < -_BounceDistance || m_DeltaPos.y > _BounceDistance || m_DeltaPos.y < -_BounceDistance)
             {
 
                 if(m_RigidBody2D.velocity.sqrMagnitude > 125f)
@@ -273,13 +273,13 @@ Vector2 m_T_LastVelocity;
         }
         else if(coll.GetComponent<TrickyObstacle>() != null)
         {
-            TrickyObstacle _TempObstacle = coll.GetComponent<TrickyObstacle>();
-            switch(_TempObstacle.ObstacleType)
+            TrickyObstacle _Obstacle = coll.GetComponent<TrickyObstacle>();
+            switch(_Obstacle.ObstacleType)
             {
                 case ObstacleType.Teleporter:
                     // Clearing the trail before the move means no streak is drawn across the jump.
                     m_TrailRenderer.Clear();
-                    this.transform.position = _TempObstacle.TeleportSetPos;
+                    this.transform.position = _Obstacle.TeleportSetPos;
                     ZSingleton<ZAudioMgr>.Instance.PlaySFX(m_TeleportSound);
                     m_TeleportCoroutine = StartCoroutine("TeleportingSequence");
 
@@ -307,7 +307,7 @@ Vector2 m_T_LastVelocity;
     IEnumerator TeleportingSequence()
     {
         m_BallHolder.SetActive(false);
-        m_T_LastVelocity = m_RigidBody2D.velocity;
+        m_TeleportVelocity = m_RigidBody2D.velocity;
         yield return new WaitForFixedUpdate();
         m_RigidBody2D.bodyType = RigidbodyType2D.Static;
 
@@ -316,7 +316,7 @@ Vector2 m_T_LastVelocity;
         m_BallHolder.SetActive(true);
         m_RigidBody2D.bodyType = RigidbodyType2D.Dynamic;
 
-        m_RigidBody2D.velocity = m_T_LastVelocity;
+        m_RigidBody2D.velocity = m_TeleportVelocity;
 
         yield return null;
     }

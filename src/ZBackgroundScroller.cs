@@ -21,11 +21,11 @@ public class ZBackgroundScroller : MonoBehaviour
 
 		// The copy sits one offset to the right, so it fills the gap while the original scrolls
 		// away.
-		GameObject m_DuplicateObject = Instantiate(this.gameObject, m_TransformBasis, true);
-		m_DuplicateObject.transform.localPosition = new Vector3(transform.localPosition.x + m_xOffset, transform.localPosition.y, transform.localPosition.z);
-		m_DuplicateObject.transform.SetParent(this.transform);
+		GameObject _DuplicateObject = Instantiate(this.gameObject, m_TransformBasis, true);
+		_DuplicateObject.transform.localPosition = new Vector3(transform.localPosition.x + m_xOffset, transform.localPosition.y, transform.localPosition.z);
+		_DuplicateObject.transform.SetParent(this.transform);
 		// Removing the copied scroller leaves the copy to move only with this parent.
-		Destroy(m_DuplicateObject.GetComponent<ZBackgroundScroller>());
+		Destroy(_DuplicateObject.GetComponent<ZBackgroundScroller>());
     }
 
     // Update is called once per frame

@@ -36,11 +36,11 @@ public class ZBucketShopItem : MonoBehaviour
 	public void SetBucketItem(bool _isUnlocked)
 	{
 		// Unlocked items hide the closed case with transparent white.
-		Color _TempC = new Color(1, 1, 1, 0);
+		Color _CaseColor = new Color(1, 1, 1, 0);
 		if (_isUnlocked) {
  			m_LevelText.SetActive(false);
 			m_LevelAmountText.gameObject.SetActive(false);
-			m_ClosedCaseComponent.color = _TempC;
+			m_ClosedCaseComponent.color = _CaseColor;
 				
 			m_OpenedCaseObject.SetActive(true);
 			m_BucketObject.SetActive(true);
@@ -52,8 +52,8 @@ public class ZBucketShopItem : MonoBehaviour
 
 			m_LevelAmountText.text = m_LevelToUnlock.ToString();
 
-			ColorUtility.TryParseHtmlString("#7AFF86FF",out _TempC);
-			m_ClosedCaseComponent.color = _TempC;
+			ColorUtility.TryParseHtmlString("#7AFF86FF",out _CaseColor);
+			m_ClosedCaseComponent.color = _CaseColor;
 				
 			m_OpenedCaseObject.SetActive(false);
 			m_BucketObject.SetActive(false);
