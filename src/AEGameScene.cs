@@ -450,7 +450,7 @@ public class AEGameScene : ZGameScene
         else if (button.name == "btn_game")
         {
             // restart
-            if (m_isSuccess == false && m_eState == AEGAME_STATE.RESULTS)
+            if (!m_isSuccess && m_eState == AEGAME_STATE.RESULTS)
             {
                 SetupLevel();
             }

@@ -400,9 +400,9 @@ public class GameScene : MonoBehaviour
 			                              System.StringSplitOptions.RemoveEmptyEntries);
 		for (int i = 1; i < _LevelBouncesCheck.Length; i++) {
 			List<int> _ParsedCountsFromString =
-				_LevelBouncesCheck[i].Split (new char[]{ ',' }).OfType<string>().Select (
+				_LevelBouncesCheck[i].Split (new char[]{ ',' }).Select (
 					_cell =>
-						Convert.ToInt32 (Convert.ToString (_cell))).ToList();
+						Convert.ToInt32 (_cell)).ToList();
 			
 			_ParsedCountsFromString.RemoveAt (0);
 			m_ListLevelStarsCheck.Add(new LevelStarsCheck (_ParsedCountsFromString[0], _ParsedCountsFromString[1]));
@@ -632,13 +632,13 @@ public class GameScene : MonoBehaviour
 		// A release within 20 pixels of the press counts as a tap. It still uses up a try and an
 		// attempt, but it adds no force. The force grows with swipe length: a 100 px swipe applies
 		// 100*60 = 6000 along the swipe direction.
-		if (Vector3.Distance (m_initialPosition, (Vector2)Input.mousePosition) > 20) {
+		if (Vector3.Distance (m_initialPosition, Input.mousePosition) > 20) {
 			Vector3 initial = Camera.main.ScreenToWorldPoint (m_initialPosition);
 			Vector3 final = Camera.main.ScreenToWorldPoint (m_finalPosition);
 
 			this.m_objectBottle.GetComponent<WaterBottle>().Flip();
 			
-			Vector2 direction = (Vector2)(final - initial).normalized;
+			Vector2 direction = (final - initial).normalized;
 			this.m_objectBottle.GetComponent<Rigidbody2D>().AddForce(direction * Vector3.Distance(m_initialPosition, Input.mousePosition) * 60);
 
 			ZSingleton<ZAudioMgr>.Instance.PlaySFX(m_audioThrow);
@@ -768,7 +768,7 @@ public class GameScene : MonoBehaviour
 					m_tutorialTimer = Time.time;
 					m_tutorialShown = false;
 					
-					if(Vector3.Distance (m_initialPosition, (Vector2)Input.mousePosition) >= 5)
+					if(Vector3.Distance (m_initialPosition, Input.mousePosition) >= 5)
 					{
 						this.m_directionIndicator.gameObject.SetActive (true);
 
@@ -792,8 +792,8 @@ public class GameScene : MonoBehaviour
 						// The arrow scales from 0.25 up to at most 0.35 over a drag of 5 to 255
 						// px. Its colour fades from yellow to red by 250 px. For example, a drag
 						// of 130 px gives scale 0.30 and green 0.48.
-						m_directionIndicator.GetChild (0).localScale = Vector3.one * Mathf.Max (0.25f, 0.25f + Mathf.Min(0.1f, 0.1f * (Vector3.Distance (m_initialPosition, (Vector2)Input.mousePosition) - 5.0f) / 250.0f));
-						(m_directionIndicator.GetChild (0).GetComponent<SpriteRenderer> ()).color = new Color (1f, Mathf.Max(0.0f, 1.0f - (Vector3.Distance (m_initialPosition, (Vector2)Input.mousePosition) / 250.0f)), 0.0f);
+						m_directionIndicator.GetChild (0).localScale = Vector3.one * Mathf.Max (0.25f, 0.25f + Mathf.Min(0.1f, 0.1f * (Vector3.Distance (m_initialPosition, Input.mousePosition) - 5.0f) / 250.0f));
+						m_directionIndicator.GetChild (0).GetComponent<SpriteRenderer> ().color = new Color (1f, Mathf.Max(0.0f, 1.0f - (Vector3.Distance (m_initialPosition, Input.mousePosition) / 250.0f)), 0.0f);
 					}
 				}
 				else
@@ -1036,7 +1036,7 @@ public class GameScene : MonoBehaviour
 
 			bool _IsOneTryMaster = false;
 			string _IsOneTryMasterPlayerPrefKey =
-				string.Format("FirstAttempt_{0}", (m_currentScore - 1).ToString());
+				string.Format("FirstAttempt_{0}", m_currentScore - 1);
 			// The one-try bonus is paid at most once per level, because the FirstAttempt_ key is
 			// set to 1 the first time it pays out.
 			if (_SavedTriesCount == 1 && PlayerPrefs
@@ -1150,7 +1150,7 @@ public class GameScene : MonoBehaviour
 		ZSingleton<ZAudioMgr>.Instance.PlaySFX(m_audioSuccess);
 		ZSingleton<ZAnalytics>.Instance.SendCurrentCoins(m_currentHits);
 
-		LeanTween.scale(m_objectTrumpsHairHead, new Vector3(1, 1, 1), 0.1f);
+		LeanTween.scale(m_objectTrumpsHairHead, Vector3.one, 0.1f);
 
 		if(m_currentMode == 1)
 		{
@@ -1855,8 +1855,7 @@ public class GameScene : MonoBehaviour
 		}
 
 		//Upload and set Leadearboard for specific mode
-		string _leaderboardId = string.Empty;
-		_leaderboardId = ZGameMgr.instance.m_listLeaderboard [m_currentMode].leaderboardAndroid;
+		string _leaderboardId = ZGameMgr.instance.m_listLeaderboard [m_currentMode].leaderboardAndroid;
 		
 		ZSingleton<ZPlatformCenterMgr>.Instance.PostScore( PlayerPrefs.GetInt (ZGameMgr.instance.m_listLeaderboard [m_currentMode].saveName), _leaderboardId);
 			
@@ -2136,8 +2135,7 @@ public class GameScene : MonoBehaviour
 
 	private void SaveLevelCards ()
 	{
-		String _JsonString = JsonMapper.ToJson (m_LevelCards);
-		PlayerPrefs.SetString (m_LevelCardsPref, _JsonString.ToString ());
+		PlayerPrefs.SetString (m_LevelCardsPref, JsonMapper.ToJson (m_LevelCards));
 	}
 
 	//Level Select Screen

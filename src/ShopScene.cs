@@ -150,7 +150,7 @@ public class ShopScene : ZGameScene {
 
 		m_objectBottles[_GetIndex].SetActive(true);
 
-		m_objectBoxClosed[_GetIndex].GetComponent<Image>().color = new Color(0, 0, 0, 0);
+		m_objectBoxClosed[_GetIndex].GetComponent<Image>().color = Color.clear;
 		// Toggles rather than forcing on, so a box that is already open would close.
 		m_objectBoxOpen[_GetIndex].SetActive(!m_objectBoxOpen[_GetIndex].activeInHierarchy);
 
@@ -216,20 +216,20 @@ public class ShopScene : ZGameScene {
 			if(PlayerPrefs.GetInt("birdbought"+i) > 0){
 				m_objectBottles[i].SetActive(true);
 				m_objectBoxOpen[i].SetActive(true);
-				m_objectBoxClosed[i].GetComponent<Image>().color = new Color(0,0,0,0);
+				m_objectBoxClosed[i].GetComponent<Image>().color = Color.clear;
 
 				_GetBallIndexes.Add(i);
 			}else{
 				m_objectBottles[i].SetActive(false);
 				m_objectBoxOpen[i].SetActive(false);
-				m_objectBoxClosed[i].GetComponent<Image>().color = new Color(1,1,1,1);
+				m_objectBoxClosed[i].GetComponent<Image>().color = Color.white;
 			}
 		}
 
         ForceRefreshPrice();
 
 		m_objectUnlockNow.SetActive(!isNormal);
-		if (m_objectUnlockNow.activeInHierarchy == true)
+		if (m_objectUnlockNow.activeInHierarchy)
 		{
 			m_BackButton.interactable = false;
 		}

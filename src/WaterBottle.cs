@@ -219,7 +219,7 @@ Vector2 m_TeleportVelocity;
             // still sound. Squared speed 265 gives volume 0.8.
             if(m_RigidBody2D.velocity.sqrMagnitude > 200f)
             {
-                ZSingleton<ZAudioMgr>.Instance.PlaySFXVolume(m_audioHit , (  ( (float)m_RigidBody2D.velocity.sqrMagnitude ) / 265f * 0.8f ) );
+                ZSingleton<ZAudioMgr>.Instance.PlaySFXVolume(m_audioHit , m_RigidBody2D.velocity.sqrMagnitude / 265f * 0.8f );
             }
         }
 
@@ -250,7 +250,7 @@ Vector2 m_TeleportVelocity;
     void BounceInit()
     {
         // Volume is 0.8 at squared speed 125 and rises linearly, so 250 gives 1.6.
-        float _Volume = (  ( (float)m_RigidBody2D.velocity.sqrMagnitude ) / 125f * 0.8f );
+        float _Volume = m_RigidBody2D.velocity.sqrMagnitude / 125f * 0.8f;
         GameScene.instance.UpdateBounces(true , false);
 
         ZSingleton<ZAudioMgr>.Instance.PlaySFXVolume(m_audioHit , _Volume);

@@ -12,7 +12,7 @@ public class ZCrowdFlash : MonoBehaviour
 		foreach (var item in m_ParticleSystems)
 		{
 			ParticleSystem.EmissionModule emissionModule = item.emission;
-			emissionModule.rateOverTime = (float)_RateOverTime;
+			emissionModule.rateOverTime = _RateOverTime;
 		}
 	}
 }

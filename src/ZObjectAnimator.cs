@@ -14,8 +14,6 @@ public class ZObjectAnimator : MonoBehaviour
 	void OnEnable () 
 	{
 		// Runs on every enable, so each enable starts a new tween. NONE starts nothing.
-		Vector2 v = transform.localScale;
-
 		switch (animType) 
 		{
 		case ANIM_TYPE.LOOP_ALPHA_INOUT:
