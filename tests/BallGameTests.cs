@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>One test a job of the splash and the ball game, driven as a user would.</summary>
+/// <summary>One test for each feature of the splash and the ball game, driven as a user would.</summary>
 public class BallGameTests : GameTest
 {
 	static bool Lit(string image) => Find(image).GetComponent<Image>().color.a >= 1f;

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The rules, branches and error paths that the ball game's jobs rest on.</summary>
+/// <summary>The rules, branches and error paths that the ball game's features rest on.</summary>
 public class BallRulesTests : GameTest
 {
 	[Theory]

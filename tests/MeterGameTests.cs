@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>The meter game's jobs, and the rules its levels rest on.</summary>
+/// <summary>The meter game's features, and the rules its levels rest on.</summary>
 public class MeterGameTests : GameTest
 {
 	[Fact]
